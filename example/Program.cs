@@ -3,11 +3,8 @@
 // game quits.
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
-Scenes.Register();
-SceneManager.LoadScene("Start");
-Engine.Frame();
+Scenes.Open();
 
 string line;
 while (!Application.quitCalled && (line = Console.ReadLine()) != null)

@@ -2,14 +2,18 @@
 // serialized fields as a scene file would.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 public static class Scenes
 {
-    public static void Register()
+    // starts in the title, as the built game does
+    public static void Open()
     {
         Engine.scenes["Start"] = BuildStart;
         Engine.scenes["Game"] = BuildGame;
+        SceneManager.LoadScene("Start");
+        Engine.Frame();
     }
 
     // the title: its Start button calls SceneLoader.StartGame

@@ -1,7 +1,6 @@
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -18,9 +17,7 @@ public static class Game
     {
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         Application.quitCalled = false;
-        Scenes.Register();
-        SceneManager.LoadScene("Start");
-        Engine.Frame();
+        Scenes.Open();
     }
 
     // a new game, loaded

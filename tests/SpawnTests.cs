@@ -12,6 +12,7 @@ public class SpawnTests
         Assert.Single(Object.FindObjectsOfType<Evolver>());
         Game.Play("wait 8");
         Assert.Equal(2, Object.FindObjectsOfType<Evolver>().Length);
+        Assert.Equal(2, gameStatus.beingsInGen[0]);
 
         float currency = gameStatus.currency;
         Game.Play("call BeingSpawner UpgradeSpawnTime");
