@@ -28,6 +28,8 @@ public class GenInfoUI : MonoBehaviour
 
     public void ToggleGenInfo()
     {
+        // a slide still under way stops, so only the latest toggle moves the panel
+        StopAllCoroutines();
         StartCoroutine(ToggleMenu());
     }
 

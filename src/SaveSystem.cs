@@ -18,14 +18,16 @@ public static class SaveSystem
         string path = Application.persistentDataPath + "/GameData.sh";
         Debug.Log("Saving (2/6)");
 
-        // Create overwrites any earlier save file completely.
-        FileStream stream = new FileStream(path, FileMode.Create);
+        // The save is written in memory first, so a failure leaves any earlier save file as it was.
+        MemoryStream stream = new MemoryStream();
         Debug.Log("Saving (3/6)");
 
         GameData data = new GameData(gameStatus);
         Debug.Log("Saving (4/6)");
 
         formatter.Serialize(stream, data);
+        // overwrites any earlier save file completely
+        File.WriteAllBytes(path, stream.ToArray());
         Debug.Log("Saving (5/6)");
 
         stream.Close();
@@ -51,7 +53,7 @@ public static class SaveSystem
             formatter.Binder = new GameDataBinder();
             Debug.Log("Loading 3/6");
 
-            FileStream stream = new FileStream(path, FileMode.Open);
+            MemoryStream stream = new MemoryStream(File.ReadAllBytes(path));
 
             // if there is no file stream
             if (stream.CanRead == false)

@@ -49,6 +49,8 @@ public class SpawnShopUI : MonoBehaviour
 
     public void ToggleUI()
     {
+        // a slide still under way stops, so only the latest toggle moves the panel
+        StopAllCoroutines();
         StartCoroutine(ToggleMenu());
     }
 

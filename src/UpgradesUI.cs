@@ -19,6 +19,8 @@ public class UpgradesUI : MonoBehaviour
 
     public void ToggleUpgrades()
     {
+        // a slide still under way stops, so only the latest toggle moves the panel
+        StopAllCoroutines();
         StartCoroutine(ToggleMenu());
     }
 

@@ -37,5 +37,12 @@ public class PanelTests
         Assert.Equal(-10, Game.Active("SpawnShop").transform.position.y);
         Assert.Equal(-10.6f, Game.Active("GenInfo").transform.position.y);
         Assert.Equal(-10, Game.Active("Upgrades").transform.position.y);
+
+        // toggled twice at once, each panel goes up and comes back down
+        Game.Play("call SpawnShopUI ToggleUI", "call SpawnShopUI ToggleUI", "call GenInfoUI ToggleGenInfo",
+            "call GenInfoUI ToggleGenInfo", "call UpgradesUI ToggleUpgrades", "call UpgradesUI ToggleUpgrades", "wait 4");
+        Assert.Equal(-10, Game.Active("SpawnShop").transform.position.y);
+        Assert.Equal(-10.6f, Game.Active("GenInfo").transform.position.y);
+        Assert.Equal(-10, Game.Active("Upgrades").transform.position.y);
     }
 }

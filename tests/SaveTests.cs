@@ -37,6 +37,11 @@ public class SaveTests
         gameStatus.ChangeCurrency(true, 1000000);
         Game.Play("wait 28");
         Assert.InRange(SaveSystem.LoadData(gameStatus).currency, 1000000, gameStatus.currency);
+
+        // Escape on the title has no game to save, and the last save stays
+        float saved = SaveSystem.LoadData(gameStatus).currency;
+        Game.Play("call SceneLoader LoadStart", "key Escape");
+        Assert.Equal(saved, SaveSystem.LoadData(gameStatus).currency);
     }
 
     [Fact]

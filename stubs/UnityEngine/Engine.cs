@@ -134,6 +134,11 @@ namespace UnityEngine
             routines.RemoveAll(r => r.owner.gameObject == gameObject);
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner)
+        {
+            routines.RemoveAll(r => r.owner == owner);
+        }
+
         private static void Resume(Func<Routine, bool> due)
         {
             foreach (Routine routine in routines.ToArray())
