@@ -36,10 +36,10 @@ public class SaveTests
         Application.quitCalled = false;
         gameStatus.ChangeCurrency(true, 1000000);
         Game.Play("wait 28");
-        Assert.InRange(SaveSystem.LoadData(gameStatus).currency, 1000000, gameStatus.currency);
+        float saved = SaveSystem.LoadData(gameStatus).currency;
+        Assert.InRange(saved, 1000000, gameStatus.currency);
 
         // Escape on the title has no game to save, and the last save stays
-        float saved = SaveSystem.LoadData(gameStatus).currency;
         Game.Play("call SceneLoader LoadStart", "key Escape");
         Assert.Equal(saved, SaveSystem.LoadData(gameStatus).currency);
     }
