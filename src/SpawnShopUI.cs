@@ -90,7 +90,7 @@ public class SpawnShopUI : MonoBehaviour
     public void SpawnBeing(int gen)
     {
         // spawn being
-        Evolver newBeing = (Evolver)Instantiate(spawnShopUI.being, new Vector2(Random.Range(xSpawnMin, xSpawnMax), Random.Range(ySpawnMin, ySpawnMax)), Quaternion.identity);
+        Evolver newBeing = Instantiate(spawnShopUI.being, new Vector2(Random.Range(xSpawnMin, xSpawnMax), Random.Range(ySpawnMin, ySpawnMax)), Quaternion.identity);
         // change the gneration to the one bought
         newBeing.SpawnBeing(gen);
     }
