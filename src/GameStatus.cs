@@ -53,7 +53,7 @@ public class GameStatus : MonoBehaviour
         sceneLoader = FindObjectOfType<SceneLoader>();
         setGenSpriteIndex();
 
-        StartCoroutine(TestLoad());
+        StartCoroutine(LoadAfterDelay());
         StartCoroutine(AutoSave());
     }
 
@@ -61,7 +61,7 @@ public class GameStatus : MonoBehaviour
     /// Waits two seconds before loading so the other objects found in Start exist and the loading
     /// bar has begun moving.
     /// </summary>
-    private IEnumerator TestLoad()
+    private IEnumerator LoadAfterDelay()
     {
         yield return new WaitForSeconds(2);
         Load();
