@@ -148,8 +148,6 @@ public class GameStatus : MonoBehaviour
             return genSpriteIndex[gen];
         }
 
-        int i = 0;
-        int j = 0;
         float tempStat;
         string tempStatName;
 
@@ -165,9 +163,9 @@ public class GameStatus : MonoBehaviour
         }
 
         // performs bubble sort on stat and statName arrays
-        for (; i < 2; i++)
+        for (int i = 0; i < 2; i++)
         {
-            for (j = 0; j < 2 - i; j++)
+            for (int j = 0; j < 2 - i; j++)
             {
                 if (stat[j] > stat[j + 1])
                 {
